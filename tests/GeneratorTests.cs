@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace InstallerMaker.Tests
+{
+    /// <summary>
+    /// Generator.generateInstaller with the real makensis behind the stand-in (job 6).
+    /// </summary>
+    public class GeneratorTests
+    {
+        /// <summary>
+        /// A project as the wizard's own Buffer holds it, with a.exe in $INSTDIR and readme.txt in
+        /// $INSTDIR\doc, its installer going to a fresh folder.
+        /// </summary>
+        public static Buffer Project(Form2 form, string dir)
+        {
+            Buffer b = Ui.BufferOf(form);
+            b.SetAppName("Tool");
+            b.SetAppVersion("1.0");
+            b.SetAppPublisher("Acme");
+            b.SetMainDirectoryText("$PROGRAMFILES\\${PRODUCT_NAME}");
+            b.SetInstallerName("ToolSetup");
+            b.SetInstallerLocation(dir);
+            b.AddGroupListElement("Docs");
+            b.AddFileListElement(0, Ui.NewFile(Path.Combine(dir, "src"), "a.exe"), "$INSTDIR", "Always overwrite");
+            b.AddFileListElement(1, Ui.NewFile(Path.Combine(dir, "src", "doc"), "readme.txt"), "$INSTDIR\\doc", "Overwrite if newer");
+            return b;
+        }
+
+        /// <summary>
+        /// Generates, answering the closing message box with No, and returns what it said.
+        /// </summary>
+        public static string Generate(Buffer b)
+        {
+            Ui.RegisterNsis();
+            List<string> said = new List<string>();
+            using (Ui.Expect(Ui.Answer(DialogResult.No, said)))
+            {
+                Generator.generateInstaller(b);
+            }
+            return said[0];
+        }
+
+        [Fact]
+        public void GenerateMakesTheInstallerAndKeepsTheScriptOnlyWhenAsked()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Project(form, dir);
+
+                Assert.Contains("completed successfully", Generate(b));
+                byte[] exe = File.ReadAllBytes(Path.Combine(dir, "ToolSetup.exe"));
+                Assert.Equal((byte)'M', exe[0]);
+                Assert.Equal((byte)'Z', exe[1]);
+                Assert.False(File.Exists(Path.Combine(dir, "ToolSetup.nsi")));
+
+                b.SetKeepNSISScript(true);
+                Assert.Contains("completed successfully", Generate(b));
+                string script = File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi"));
+                Assert.Contains("SetOutPath \"$INSTDIR\\doc\"", script);
+                Assert.Contains("File \"" + b.GetFileListElement(1, 0) + "\"", script);
+            }
+        }
+
+        [Fact]
+        public void GenerateReportsFailureWhenMakensisFails()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Project(form, dir);
+                File.Delete(b.GetFileListElement(1, 0));
+
+                Assert.Contains("ended unsuccessfully", Generate(b));
+                Assert.False(File.Exists(Path.Combine(dir, "ToolSetup.exe")));
+            }
+        }
+    }
+}
