@@ -140,7 +140,7 @@ namespace InstallerMaker
                 {
                     for (var j = 0; j < this.buffer.GetFileListLength(i); j++)
                     {
-                        if(this.buffer.GetFileListElement(i, j) == this.textBox.Text.ToString() && this.buffer.GetFileFolderElement(i, j) == this.textBox.Text.ToString())
+                        if(this.buffer.GetFileListElement(i, j) == this.textBox.Text.ToString() && this.buffer.GetFileFolderElement(i, j) == this.DestinationComboBox.Text.ToString())
                         {
                             test1 = true;
                             break;

@@ -79,7 +79,7 @@ namespace InstallerMaker
             string[] fileEntries = Directory.GetFiles(targetDirectory);
 
             //this folder
-            folder = folder + "\\" + targetDirectory.Substring(targetDirectory.LastIndexOf("\\") + 1);
+            folder = folder + "\\" + Path.GetFileName(targetDirectory);
 
             bool noFilesInThisFolder = false;
             if (fileEntries.Length < 1)
@@ -88,7 +88,7 @@ namespace InstallerMaker
             }
 
             //location of the file
-            string fileLocation = DestinationComboBox.SelectedItem?.ToString() + folder;
+            string fileLocation = DestinationComboBox.Text + folder;
 
             //see if destination already has a file that references it
             bool alreadyInDirectoryAlready = buffer.SearchDestinationListElement(fileLocation);
@@ -171,7 +171,7 @@ namespace InstallerMaker
             // destinations are added to the list first.
             foreach (string subdirectory in subdirectoryEntries)
             {
-                lowerDirHasFiles = ProcessDirectory(subdirectory, folder);
+                lowerDirHasFiles |= ProcessDirectory(subdirectory, folder);
             }
 
             //if destination folder is not already in DestinationListBox

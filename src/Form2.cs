@@ -25,7 +25,7 @@ namespace InstallerMaker
             "$APPDATA\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}" ,
             "$DOCUMENTS\\${PRODUCT_NAME}" ,
             "$DOCUMENTS\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}" ,
-            "${MYDOCUMENTS}\\${PRODUCT_PUBLISHER}" ,
+            "${MYDOCUMENTS}\\${PRODUCT_NAME}" ,
             "${MYDOCUMENTS}\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}" ,
             "$FAVORITES\\${PRODUCT_NAME}" ,
             "$FAVORITES\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}" ,
@@ -487,7 +487,7 @@ namespace InstallerMaker
 
         public void LoadListBox1(int currentGroupIndex, int currentFileIndex)
         {
-            if (buffer.GetGroupListLength() > currentFileIndex && buffer.GetFileListLength(currentFileIndex) > currentFileIndex)
+            if (buffer.GetGroupListLength() > currentGroupIndex && buffer.GetFileListLength(currentGroupIndex) > currentFileIndex)
             {
                 listBox1.BeginUpdate();
                 listBox1.Items.Clear();
@@ -2606,15 +2606,14 @@ namespace InstallerMaker
                     } while (shortresult >= 0);
 
                     // This pruning runs before the group is taken out of the buffer, so the
-                    // group's own files are still counted when deciding whether a folder is in
-                    // use.
+                    // group's own files are skipped when deciding whether a folder is in use.
                     bool deletedMoved = false;
                     bool deletedMovedNext = false;
                     do
                     {
                         for (int l = 0; l < buffer.GetGroupListLength(); l++)
                         {
-                            for (int m = 0; m < buffer.GetFileListLength(l); m++)
+                            for (int m = 0; m < buffer.GetFileListLength(l) && l != prevGroupIndex; m++)
                             {
                                 if (keepDestination == buffer.GetFileFolderElement(l, m) || buffer.GetFileFolderElement(l, m).Contains(keepDestinationSlashed) == true)
                                 {
@@ -2624,7 +2623,6 @@ namespace InstallerMaker
                             }
                             if (deletedMovedNext == true)
                             {
-                                deletedMovedNext = false;
                                 deletedMoved = false;
                                 break;
                             }
@@ -2882,15 +2880,6 @@ namespace InstallerMaker
 
         private void MainDirectoryUserCheckbox_CheckedChanged(object sender, EventArgs e)
         {
-            if(MainDirectoryUserCheckbox.Checked == true)
-            {
-                MainDirectoryUserCheckbox.Enabled = true;
-            }
-            else
-            {
-                MainDirectoryUserCheckbox.Enabled = false;
-            }
-
             buffer.SetInstallDirectoryUserCheckbox(MainDirectoryUserCheckbox.Checked);
         }
 

@@ -129,7 +129,7 @@ namespace InstallerMaker
                             try
                             {
                                 // Check the BOM
-                                using (FileStream fs = new FileStream(b.GetLicenseText(), FileMode.Open))
+                                using (FileStream fs = new FileStream(b.GetLicenseText(), FileMode.Open, FileAccess.Read))
                                 {
                                     int value;
                                     string str = "";
@@ -532,7 +532,7 @@ namespace InstallerMaker
                     // file name only.
                     if (b.GetCustomDisplayIcon()) { sw.WriteLine("  WriteRegStr ${PRODUCT_UNINST_ROOT_KEY} \"${PRODUCT_UNINST_KEY}\" \"DisplayIcon\" \"$INSTDIR\\" + Path.GetFileName(b.GetCustomDisplayIconText()) + "\""); }
                     sw.WriteLine("  WriteRegStr ${PRODUCT_UNINST_ROOT_KEY} \"${PRODUCT_UNINST_KEY}\" \"DisplayVersion\" \"${PRODUCT_VERSION}\"");
-                    sw.WriteLine("  WriteRegStr ${PRODUCT_UNINST_ROOT_KEY} \"${PRODUCT_UNINST_KEY}\" \"URLInfoAbout\" \"${PRODUCT_WEB_SITE}\"");
+                    if (!string.IsNullOrWhiteSpace(b.GetAppWebsite())) { sw.WriteLine("  WriteRegStr ${PRODUCT_UNINST_ROOT_KEY} \"${PRODUCT_UNINST_KEY}\" \"URLInfoAbout\" \"${PRODUCT_WEB_SITE}\""); }
                     sw.WriteLine("  WriteRegStr ${PRODUCT_UNINST_ROOT_KEY} \"${PRODUCT_UNINST_KEY}\" \"Publisher\" \"${PRODUCT_PUBLISHER}\"");
                     bool AddInFound = false;
                     for (int i = 0; i < groupListLength; ++i)

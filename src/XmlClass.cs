@@ -668,6 +668,11 @@ namespace InstallerMaker
                 {
                     temp = temp.FirstChild;
                 }
+                // Every flag is cleared first, so only the languages listed in the file stay set.
+                for (int i = 0; i < langnames.Length; i++)
+                {
+                    buffer.SetLangListElement(i, false);
+                }
                 // The loop stops at the first sibling not named "Lang", so anything placed after
                 // such a node is not read.
                 while ((temp != null) && (temp.Name == "Lang"))
@@ -678,8 +683,6 @@ namespace InstallerMaker
                         // langnames are skipped without a message.
                         if (temp.InnerText == langnames[i])
                         {
-                            // Flags are only ever set to true here. Languages not listed in the
-                            // file keep whatever value the buffer already held.
                             buffer.SetLangListElement(i, true);
                         }
                     }

@@ -78,5 +78,44 @@ namespace InstallerMaker.Tests
                 Assert.False(File.Exists(Path.Combine(dir, "ToolSetup.exe")));
             }
         }
+
+        /// <summary>
+        /// Another program holds the licence open for reading only, so opening it for writing fails.
+        /// </summary>
+        [Fact]
+        public void ALicenceOthersHoldOpenForReadingIsStillShown()
+        {
+            string dir = Ui.TempDir();
+            string licence = Ui.NewFile(dir, "licence.txt", "Use it well.");
+            using (Form2 form = Ui.NewWizard())
+            using (new FileStream(licence, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Buffer b = Project(form, dir);
+                b.SetLicense(true);
+                b.SetLicenseText(licence);
+                b.SetKeepNSISScript(true);
+
+                Assert.Contains("completed successfully", Generate(b));
+                Assert.Contains("!insertmacro MUI_PAGE_LICENSE", File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi")));
+            }
+        }
+
+        [Fact]
+        public void TheWebsiteIsWrittenOnlyWhenOneIsSet()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Project(form, dir);
+                b.SetKeepNSISScript(true);
+
+                Assert.Contains("completed successfully", Generate(b));
+                Assert.DoesNotContain("PRODUCT_WEB_SITE", File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi")));
+
+                b.SetAppWebsite("https://acme.example");
+                Assert.Contains("completed successfully", Generate(b));
+                Assert.Contains("\"URLInfoAbout\" \"${PRODUCT_WEB_SITE}\"", File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi")));
+            }
+        }
     }
 }

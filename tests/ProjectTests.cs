@@ -1,11 +1,14 @@
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
 namespace InstallerMaker.Tests
 {
     /// <summary>
-    /// Saving a project and loading it back (job 7).
+    /// Saving a project and loading it back (job 7), through XmlClass and Form2's start with a
+    /// project path.
     /// </summary>
     public class ProjectTests
     {
@@ -57,6 +60,66 @@ namespace InstallerMaker.Tests
                 Assert.Equal(new[] { "$INSTDIR\\tool.exe" }, Ui.Rows(form, "ShortcutList"));
                 Assert.Equal("Desktop", b.GetShortcutDestination(0));
                 Assert.Equal("Tool", Ui.Get<TextBox>(form, "ApplicationNameTextBox").Text);
+            }
+        }
+
+        /// <summary>
+        /// The project is dropped on the open window, which loads it.
+        /// </summary>
+        [Fact]
+        public void LoadReselectsTheSavedGroupAndFile()
+        {
+            string dir = Ui.TempDir();
+            string project = Path.Combine(dir, "app.dimprj");
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Ui.BufferOf(form);
+                form.AddGroup("Second");
+                b.AddGroupListElement("Second");
+                for (int i = 0; i < 5; i++)
+                {
+                    b.AddFileListElement(1, Ui.NewFile(dir, "f" + i + ".txt"), "$INSTDIR", "Always overwrite");
+                }
+                b.SetCurrentGroupIndex(1);
+                b.SetCurrentFileIndex(3);
+                XmlClass.SaveXml(b, project);
+            }
+
+            using (Form2 form = Ui.NewWizard())
+            {
+                DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { project }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                using (Ui.Expect(Ui.Answer(DialogResult.Yes)))
+                {
+                    typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { drop });
+                }
+                ListView files = Ui.Get<ListView>(form, "listBox1");
+                Assert.Equal(Path.Combine(dir, "f0.txt"), files.Items[0].Text);
+                Assert.Equal(5, files.Items.Count);
+                Assert.Equal(3, files.SelectedItem.Index);
+            }
+        }
+
+        [Fact]
+        public void LoadSetsExactlyTheSavedLanguages()
+        {
+            string project = Path.Combine(Ui.TempDir(), "app.dimprj");
+            int[] saved = { 21, 24, 46 };
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Ui.BufferOf(form);
+                b.SetLangListElement(16, false);
+                foreach (int i in saved)
+                {
+                    b.SetLangListElement(i, true);
+                }
+                XmlClass.SaveXml(b, project);
+            }
+
+            using (Form2 form = Ui.NewWizard(project))
+            {
+                Buffer b = Ui.BufferOf(form);
+                Assert.Equal(saved, Enumerable.Range(0, b.GetLangListLength()).Where(b.GetLangListElement));
+                Assert.Equal(saved, Ui.Get<CheckedListBox>(form, "checkedListBox1").CheckedIndices.Cast<int>());
             }
         }
     }
