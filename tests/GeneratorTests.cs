@@ -117,5 +117,25 @@ namespace InstallerMaker.Tests
                 Assert.Contains("\"URLInfoAbout\" \"${PRODUCT_WEB_SITE}\"", File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi")));
             }
         }
+
+        [Fact]
+        public void GenerateButtonRefusesAMissingInstallerLocation()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Project(form, dir);
+                Ui.Get<TextBox>(form, "ApplicationNameTextBox").Text = "Tool";
+                Ui.Get<TextBox>(form, "ApplicationVersionTextBox").Text = "1.0";
+                Ui.Get<TextBox>(form, "installerLocationTextBox").Text = Path.Combine(dir, "missing");
+                List<string> said = new List<string>();
+                using (Ui.Expect(Ui.Answer(DialogResult.OK, said)))
+                {
+                    Ui.Click(form, "generateButton");
+                }
+                Assert.Equal(new[] { "Installer Location is not valid" }, said);
+                Assert.False(File.Exists(Path.Combine(dir, "ToolSetup.nsi")));
+            }
+        }
     }
 }

@@ -122,5 +122,27 @@ namespace InstallerMaker.Tests
                 Assert.Equal(saved, Ui.Get<CheckedListBox>(form, "checkedListBox1").CheckedIndices.Cast<int>());
             }
         }
+
+        [Fact]
+        public void ClosingTheWindowOffersToSave()
+        {
+            string project = Path.Combine(Ui.TempDir(), "app.dimprj");
+            using (Form2 form = Ui.NewWizard())
+            {
+                Ui.BufferOf(form).SetCurrentSave(project);
+                using (Ui.Expect(Ui.Answer(DialogResult.Cancel)))
+                {
+                    form.Close();
+                }
+                Assert.True(form.Visible);
+                Assert.False(File.Exists(project));
+
+                using (Ui.Expect(Ui.Answer(DialogResult.Yes)))
+                {
+                    form.Close();
+                }
+                Assert.True(File.Exists(project));
+            }
+        }
     }
 }
