@@ -148,10 +148,9 @@ namespace InstallerMaker
 
                         // The folder and the file name are joined with no separator and compared
                         // case-insensitively. For example, "C:\App\" + "a.dll" matches
-                        // "c:\app\A.DLL". When no list item is selected, the ?. yields null and
-                        // the prefix is empty.
+                        // "c:\app\A.DLL".
                         string bufferFile = this.buffer.GetFileFolderElement(i, j) + Path.GetFileName(this.buffer.GetFileListElement(i, j));
-                        string addFile = this.DestinationComboBox.SelectedItem?.ToString() + Path.GetFileName(this.textBox.Text.ToString());
+                        string addFile = this.DestinationComboBox.Text.ToString() + Path.GetFileName(this.textBox.Text.ToString());
 
                         if (bufferFile.ToLower() == addFile.ToLower())
                         {
@@ -175,7 +174,7 @@ namespace InstallerMaker
 
                 if(test2)
                 {
-                    MessageBox.Show(Path.GetFileName(this.textBox.Text.ToString()) + " is already listed under " + this.DestinationComboBox.SelectedItem?.ToString() + " in " + this.buffer.GetGroupListElement(i).GetGroupName() + ".", "Confirm", MessageBoxButtons.OK);
+                    MessageBox.Show(Path.GetFileName(this.textBox.Text.ToString()) + " is already listed under " + this.DestinationComboBox.Text.ToString() + " in " + this.buffer.GetGroupListElement(i).GetGroupName() + ".", "Confirm", MessageBoxButtons.OK);
                     return;
                 }
 

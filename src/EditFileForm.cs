@@ -224,8 +224,8 @@ namespace InstallerMaker
                 {
                     for (int a = 0; a < buffer.GetFileListLength(b); a++)
                     {
-                        // On the first pass, the old destination counts as used when a file's
-                        // folder equals it or contains it followed by a backslash.
+                        // The current level counts as used when a file's folder equals it or
+                        // contains it followed by a backslash.
                         if (s == buffer.GetFileFolderElement(b, a) || buffer.GetFileFolderElement(b, a).Contains(s2))
                         {
                             flag = true;
@@ -264,6 +264,7 @@ namespace InstallerMaker
                         if(slashIndex > 0)
                         {
                             s = s.Substring(0, slashIndex);
+                            s2 = s + "\\";
                             forLoop = true;
                         }
                         else
@@ -305,7 +306,7 @@ namespace InstallerMaker
                                 exactMatch = true;
                                 break;
                             }
-                            else if((buffer.GetFileFolderElement(copyGroupIndex, copyFileIndex)+Path.GetFileName(buffer.GetFileListElement(copyGroupIndex, copyFileIndex))).ToLower() == (DestinationComboBox.SelectedItem?.ToString() + Path.GetFileName(textBox.Text.ToString())).ToLower())
+                            else if((buffer.GetFileFolderElement(copyGroupIndex, copyFileIndex)+Path.GetFileName(buffer.GetFileListElement(copyGroupIndex, copyFileIndex))).ToLower() == (DestinationComboBox.Text.ToString() + Path.GetFileName(textBox.Text.ToString())).ToLower())
                             {
                                 // A location match compares folder plus file name,
                                 // case-insensitively and with no separator added. For example,
@@ -342,7 +343,7 @@ namespace InstallerMaker
                     }
                     else if (locationMatch)
                     {
-                        MessageBox.Show(Path.GetFileName(textBox.Text.ToString()) + " is already listed under " + DestinationComboBox.SelectedItem?.ToString() + " in " + buffer.GetGroupListElement(copyGroupIndex).GetGroupName() + ".", "Confirm", MessageBoxButtons.OK);
+                        MessageBox.Show(Path.GetFileName(textBox.Text.ToString()) + " is already listed under " + DestinationComboBox.Text.ToString() + " in " + buffer.GetGroupListElement(copyGroupIndex).GetGroupName() + ".", "Confirm", MessageBoxButtons.OK);
                     }
                     else
                     {

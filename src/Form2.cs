@@ -2412,6 +2412,7 @@ namespace InstallerMaker
                                 if (lastSlash > 0)
                                 {
                                     keepDestination = keepDestination.Substring(0, lastSlash);
+                                    keepDestinationSlashed = keepDestination + "\\";
                                     deletedMoved = true;
                                 }
                                 else
@@ -2646,6 +2647,7 @@ namespace InstallerMaker
                                 if (lastSlash > 0)
                                 {
                                     keepDestination = keepDestination.Substring(0, lastSlash);
+                                    keepDestinationSlashed = keepDestination + "\\";
                                     deletedMoved = true;
                                 }
                                 else

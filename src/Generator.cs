@@ -438,7 +438,7 @@ namespace InstallerMaker
                         }
                         else if (b.GetShortcutDestination(i).Contains("Folder inside Start Menu"))
                         {
-                            sw.WriteLine("  CreateShortCut \"$SMPROGRAMS\\${PRODUCT_NAME}\\" + Path.GetFileName(b.GetShortcutFile(i)) + ".lnk\" \"" + b.GetShortcutFile(i) + "\"");
+                            sw.WriteLine("  CreateShortCut \"$SMPROGRAMS\\" + (b.GetStartMenuFolderStyle() == 2 ? "${PRODUCT_PUBLISHER}\\" : "") + "${PRODUCT_NAME}\\" + Path.GetFileName(b.GetShortcutFile(i)) + ".lnk\" \"" + b.GetShortcutFile(i) + "\"");
                             AddIncludeULicense = true;
                         }
                         else if (b.GetShortcutDestination(i).Contains("Publisher\\Product Name Folder in Start Menu"))
@@ -733,7 +733,7 @@ namespace InstallerMaker
                         }
                         else if (tempSDest.Contains("Folder inside Start Menu"))
                         {
-                            sw.WriteLine("  Delete \"$SMPROGRAMS\\${PRODUCT_NAME}\\" + Path.GetFileName(b.GetShortcutFile(i)) + ".lnk\"");
+                            sw.WriteLine("  Delete \"$SMPROGRAMS\\" + (b.GetStartMenuFolderStyle() == 2 ? "${PRODUCT_PUBLISHER}\\" : "") + "${PRODUCT_NAME}\\" + Path.GetFileName(b.GetShortcutFile(i)) + ".lnk\"");
                         }
                         else if (tempSDest.Contains("Publisher\\Product Name Folder in Start Menu"))
                         {

@@ -45,6 +45,46 @@ namespace InstallerMaker.Tests
         }
 
         /// <summary>
+        /// Two files named a.txt from different folders; the destination of the second is typed,
+        /// as Mono's edit box takes typing, so no list item is selected.
+        /// </summary>
+        [Fact]
+        public void AddFileAndEditFileRefuseASameNamedFileInATypedFolder()
+        {
+            string dir = Ui.TempDir();
+            string other = Ui.NewFile(Path.Combine(dir, "other"), "a.txt");
+            Action<Form> typed(string ok) => dialog =>
+            {
+                Ui.Get<TextBox>(dialog, "textBox").Text = other;
+                Ui.Get<TextBox>(Ui.Get<ComboBox>(dialog, "DestinationComboBox"), "textbox_ctrl").Text = "$INSTDIR";
+                Ui.Press(dialog, ok);
+            };
+            using (Form2 form = Ui.NewWizard())
+            {
+                using (Ui.Expect(Fill(Ui.NewFile(dir, "a.txt"), "$INSTDIR", "AddFileOK"), Fill(Ui.NewFile(dir, "b.txt"), "$INSTDIR\\doc", "AddFileOK")))
+                {
+                    Ui.Click(form, "AddFileButton");
+                    Ui.Click(form, "AddFileButton");
+                }
+                List<string> said = new List<string>();
+                using (Ui.Expect(typed("AddFileOK"), Ui.Answer(DialogResult.OK, said), dialog => Ui.Press(dialog, "AddFileCancel")))
+                {
+                    Ui.Click(form, "AddFileButton");
+                }
+                ListView files = Ui.Get<ListView>(form, "listBox1");
+                files.SelectedItem = files.Items[1];
+                using (Ui.Expect(typed("EditFileOK"), Ui.Answer(DialogResult.OK, said), dialog => Ui.Press(dialog, "EditFileCancel")))
+                {
+                    Ui.Click(form, "EditFileButton");
+                }
+                string refusal = "a.txt is already listed under $INSTDIR in Main Group.";
+                Assert.Equal(new[] { refusal, refusal }, said);
+                Assert.Equal("$INSTDIR\\doc", Ui.BufferOf(form).GetFileFolderElement(0, 1));
+                Assert.Equal(2, Ui.BufferOf(form).GetFileListLength(0));
+            }
+        }
+
+        /// <summary>
         /// The chosen folder "app" has no files of its own and two subfolders, the one read last
         /// being empty.
         /// </summary>
@@ -69,6 +109,35 @@ namespace InstallerMaker.Tests
                 Assert.Equal(folder, b.GetFileFolderElement(0, 0));
                 Assert.Contains(folder, b.GetFullDestinationList());
                 Assert.Contains("$INSTDIR\\data\\app", b.GetFullDestinationList());
+            }
+        }
+
+        /// <summary>
+        /// Add directory puts x.txt and y.txt in $INSTDIR\tree2\x and $INSTDIR\tree2\y and keeps
+        /// $INSTDIR\tree2.
+        /// </summary>
+        [Fact]
+        public void DeleteFileKeepsAParentFolderWhileAnotherSubfolderHoldsFiles()
+        {
+            string tree = Path.Combine(Ui.TempDir(), "tree2");
+            Ui.NewFile(Path.Combine(tree, "x"), "x.txt");
+            Ui.NewFile(Path.Combine(tree, "y"), "y.txt");
+            using (Form2 form = Ui.NewWizard())
+            {
+                using (Ui.Expect(Fill(tree, "$INSTDIR", "AddFolderOK")))
+                {
+                    Ui.Click(form, "AddDirectoryButton");
+                }
+                Buffer b = Ui.BufferOf(form);
+                ListView files = Ui.Get<ListView>(form, "listBox1");
+                files.SelectedItem = files.Items[b.GetFileFolderElement(0, 0).EndsWith("x") ? 0 : 1];
+                Ui.Click(form, "DeleteFileButton");
+                Assert.Contains("$INSTDIR\\tree2", b.GetFullDestinationList());
+                Assert.DoesNotContain("$INSTDIR\\tree2\\x", b.GetFullDestinationList());
+
+                files.SelectedItem = files.Items[0];
+                Ui.Click(form, "DeleteFileButton");
+                Assert.DoesNotContain("$INSTDIR\\tree2", b.GetFullDestinationList());
             }
         }
 

@@ -69,5 +69,27 @@ namespace InstallerMaker.Tests
                 Assert.Contains("Delete \"$SMPROGRAMS\\${PRODUCT_NAME}\\readme.txt.lnk\"", script);
             }
         }
+
+        [Fact]
+        public void FolderInsideStartMenuOfThePublisherStyleGoesToThePublisherFolder()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = GeneratorTests.Project(form, dir);
+                b.SetKeepNSISScript(true);
+                form.SetStartMenuFolderStyle(2);
+                Ui.Click(form, "nextButton1");
+                using (Ui.Expect(Choose("$INSTDIR\\a.exe", "Folder inside Start Menu", "AddShortcutOK")))
+                {
+                    Ui.Click(form, "AddShortcutButton");
+                }
+
+                Assert.Contains("completed successfully", GeneratorTests.Generate(b));
+                string script = File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi"));
+                Assert.Contains("CreateShortCut \"$SMPROGRAMS\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}\\a.exe.lnk\"", script);
+                Assert.Contains("Delete \"$SMPROGRAMS\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}\\a.exe.lnk\"", script);
+            }
+        }
     }
 }
