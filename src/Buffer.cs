@@ -699,9 +699,10 @@ namespace InstallerMaker
         }
         
         /// <summary>
-        /// Called from the constructor. It appends without a duplicate check or sort, so calling it
-        /// again without CleanDestinationList doubles every entry. Each doubled backslash in the
-        /// literals is one backslash in the stored path.
+        /// Called from the constructor. It appends without a duplicate check, so calling it again
+        /// without CleanDestinationList doubles every entry. It then sorts the list as
+        /// AddDestinationListElement does, so the binary searches find every entry. Each doubled
+        /// backslash in the literals is one backslash in the stored path.
         /// </summary>
         public void InitializeDestinationList()
         {
@@ -734,6 +735,7 @@ namespace InstallerMaker
             DestinationList.Add("$VIDEOS\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}");
             DestinationList.Add("$WINDIR\\${PRODUCT_NAME}");
             DestinationList.Add("$WINDIR\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}");
+            DestinationList.Sort();
    
             return; 
         }

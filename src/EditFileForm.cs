@@ -294,10 +294,11 @@ namespace InstallerMaker
                     // Declared outside the loop so that, after a break, it still names the group
                     // holding the match for the message below.
                     int copyGroupIndex = 0;
+                    int copyFileIndex = 0;
 
                     for (copyGroupIndex = 0; copyGroupIndex < buffer.GetGroupListLength(); copyGroupIndex++)
                     {
-                        for (int copyFileIndex = 0; copyFileIndex < buffer.GetFileListLength(copyGroupIndex); copyFileIndex++)
+                        for (copyFileIndex = 0; copyFileIndex < buffer.GetFileListLength(copyGroupIndex); copyFileIndex++)
                         {
                             // An exact match includes the entry being edited, so pressing OK with
                             // nothing changed lands here.
@@ -326,11 +327,12 @@ namespace InstallerMaker
                         }
                     }
 
-                    // For an add-in file, changing only the registration flag clears both matches,
-                    // so that change alone is accepted.
+                    // For an add-in file, changing only the registration flag clears the match
+                    // with the edited entry itself, so that change alone is accepted; a match with
+                    // another entry still refuses.
                     if(AddinCheckbox.Checked != origAddinInstallFlag)
                     {
-                        if(!nonAddinfile)
+                        if(!nonAddinfile && copyGroupIndex == currentgroupindex && copyFileIndex == fileindex)
                         {
                             exactMatch = false;
                             locationMatch = false;

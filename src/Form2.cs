@@ -501,7 +501,7 @@ namespace InstallerMaker
 
                 // The loaded row is painted with highlight colours because the list is usually not
                 // focused at this point.
-                if ((currentFileIndex >= 0) && (listBox1.Items.Count >= currentFileIndex))
+                if ((currentFileIndex >= 0) && (listBox1.Items.Count > currentFileIndex))
                 {
                     listBox1.Items[currentFileIndex].Focused = true;
                     listBox1.Items[currentFileIndex].Selected = true;
@@ -567,7 +567,7 @@ namespace InstallerMaker
             }
             ShortcutList.EndUpdate();
 
-            if ((currentShortcutIndex >= 0) && (ShortcutList.Items.Count >= currentShortcutIndex) && (ShortcutList.Items.Count > 0))
+            if ((currentShortcutIndex >= 0) && (ShortcutList.Items.Count > currentShortcutIndex) && (ShortcutList.Items.Count > 0))
             {
                 ShortcutList.Items[currentShortcutIndex].Focused = true;
                 ShortcutList.Items[currentShortcutIndex].Selected = true;
@@ -1360,9 +1360,8 @@ namespace InstallerMaker
 
         private void CustomDisplayIconTextField_TextChanged(object sender, EventArgs e)
         {
-            // Mirrors Page2Check, but requires a main directory picked from the list
-            // (SelectedIndex 0 or more).
-            if (comboBoxInstalDir.SelectedIndex >= 0 && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
+            // Mirrors Page2Check: a main directory picked from the list or typed counts.
+            if (comboBoxInstalDir.Text.ToString().Trim() != "" && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
             {
                 nextButton2.Enabled = true;
             }
@@ -1375,7 +1374,7 @@ namespace InstallerMaker
 
         private void CustomInstallIconTextField_TextChanged(object sender, EventArgs e)
         {
-            if (comboBoxInstalDir.SelectedIndex >= 0 && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
+            if (comboBoxInstalDir.Text.ToString().Trim() != "" && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
             {
                 nextButton2.Enabled = true;
             }
@@ -1388,7 +1387,7 @@ namespace InstallerMaker
 
         private void CustomUninstallIconTextField_TextChanged(object sender, EventArgs e)
         {
-            if (comboBoxInstalDir.SelectedIndex >= 0 && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
+            if (comboBoxInstalDir.Text.ToString().Trim() != "" && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
             {
                 nextButton2.Enabled = true;
             }
@@ -1401,7 +1400,7 @@ namespace InstallerMaker
         private void InstallerNameTextBox_TextChanged(object sender, EventArgs e)
         {
            
-                if (comboBoxInstalDir.SelectedIndex >= 0 && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
+                if (comboBoxInstalDir.Text.ToString().Trim() != "" && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
                 {
                     nextButton2.Enabled = true;
                 }
@@ -1414,7 +1413,7 @@ namespace InstallerMaker
         private void InstallerLocationTextBox_TextChanged(object sender, EventArgs e)
         {
             
-                if (comboBoxInstalDir.SelectedIndex >= 0 && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
+                if (comboBoxInstalDir.Text.ToString().Trim() != "" && CustomDisplayIconTextFieldCheck() == true && InstallTextFieldCheck() == true && UninstallTextFieldCheck() == true && !String.IsNullOrWhiteSpace(installerNameTextBox.Text) && Directory.Exists(installerLocationTextBox.Text.ToString()))
                 {
                     nextButton2.Enabled = true;
                 }
@@ -1696,7 +1695,7 @@ namespace InstallerMaker
             }
             // Runs the Leave logic even when the dialog was cancelled, so the buffer and the Next
             // state follow whatever the text field now holds.
-            customInstallIconTextField_Leave("", new EventArgs());
+            CustomDisplayIconTextBox_Leave("", new EventArgs());
         }
 
         private void customInstallIconBrowseButton_Click(object sender, EventArgs e)

@@ -320,7 +320,8 @@ namespace InstallerMaker
                     // places.
                     sw.WriteLine("SetShellVarContext all");
                     sw.WriteLine("SetOverwrite on");
-                    sw.WriteLine("StrCpy $INSTDIR \"" + b.GetMainDirectoryText() + "\"");
+                    // With the directory page shown, $INSTDIR already holds the user's choice.
+                    if (!b.GetInstallDirectoryUserCheckbox()) { sw.WriteLine("StrCpy $INSTDIR \"" + b.GetMainDirectoryText() + "\""); }
                     sw.WriteLine("SetOutPath \"$INSTDIR\"");
                     // SetOutPath creates the directory. If no entry can be found in it afterwards,
                     // creation failed and the section stops before copying anything.
@@ -572,6 +573,7 @@ namespace InstallerMaker
                                 sw.WriteLine("\t${EndIf}");
                                 //excel install location path entry
                                 sw.WriteLine("  ;Excel Install Location path entry");
+                                sw.WriteLine("  !define EXCEL_INST_LOCATION_PATH \"Software\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}\"");
                                 sw.WriteLine("  WriteRegStr ${PRODUCT_UNINST_ROOT_KEY} \"${EXCEL_INST_LOCATION_PATH}\" \"InstallLocation\" \"$INSTDIR\"");
                                 sw.WriteLine("  WriteRegStr \"HKCU\" \"${EXCEL_INST_LOCATION_PATH}\" \"InstallLocation\" \"$INSTDIR\"");
 
@@ -582,6 +584,7 @@ namespace InstallerMaker
                                 // "OPEN2". The loop stops at the first name whose value reads
                                 // empty, which is the first free slot.
                                 sw.WriteLine("  StrCpy $3 \"\"");
+                                sw.WriteLine("  ClearErrors");
                                 sw.WriteLine("  ${DoUntil} ${Errors}");
                                 sw.WriteLine("  ReadRegStr $4 \"HKCU\" \"Software\\Microsoft\\Office\\$2\\Excel\\Options\" \"OPEN$3\"");
                                 sw.WriteLine("  ${If} $4 != \"\"");
@@ -614,6 +617,7 @@ namespace InstallerMaker
                                         {
                                             addInGroupIndexAndFileIndexToInstall.Add(new KeyValuePair<int, int>(a, z));
                                             sw.WriteLine("  ;Look for next free \"OPEN\" key");
+                                            sw.WriteLine("  ClearErrors");
                                             sw.WriteLine("  ${DoUntil} ${Errors}");
                                             // $3 still names the slot just written, so the
                                             // increment comes before the read. Reading first would
@@ -818,6 +822,7 @@ namespace InstallerMaker
                         foreach (KeyValuePair<int, int> pair in addInGroupIndexAndFileIndexToInstall)
                         {
                             //while we get keys
+                            sw.WriteLine("   ClearErrors");
                             sw.WriteLine("   ${DoUntil} ${Errors}");
                             sw.WriteLine("   ReadRegStr $4 \"HKCU\" \"Software\\Microsoft\\Office\\$2\\Excel\\Options\" \"OPEN$3\"");
                             //check next favourite file is the one we need to remove

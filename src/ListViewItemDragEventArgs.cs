@@ -31,6 +31,6 @@ namespace InstallerMaker
       public int X { get; protected set; }
       public int Y { get; protected set; }
       public int InsertionIndex { get; protected set; }
-      InsertionMode InsertionMode { get; set; } 
+      public InsertionMode InsertionMode { get; protected set; }
     }
 }

@@ -85,6 +85,40 @@ namespace InstallerMaker.Tests
         }
 
         /// <summary>
+        /// Two add-ins named tool.xla, in $INSTDIR and $INSTDIR\x; the first is moved to $INSTDIR\x
+        /// with its add-in box unticked.
+        /// </summary>
+        [Fact]
+        public void EditFileRefusesAnAddinMovedOntoASameNamedFileWhenItsFlagChanges()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                using (Ui.Expect(Fill(Ui.NewFile(dir, "tool.xla"), "$INSTDIR", "AddFileOK"), Fill(Ui.NewFile(Path.Combine(dir, "other"), "tool.xla"), "$INSTDIR\\x", "AddFileOK")))
+                {
+                    Ui.Click(form, "AddFileButton");
+                    Ui.Click(form, "AddFileButton");
+                }
+                ListView files = Ui.Get<ListView>(form, "listBox1");
+                files.SelectedItem = files.Items[0];
+                List<string> said = new List<string>();
+                Action<Form> move = dialog =>
+                {
+                    Ui.Get<CheckBox>(dialog, "AddinCheckbox").Checked = false;
+                    Ui.Get<ComboBox>(dialog, "DestinationComboBox").Text = "$INSTDIR\\x";
+                    Ui.Press(dialog, "EditFileOK");
+                };
+                using (Ui.Expect(move, Ui.Answer(DialogResult.OK, said), dialog => Ui.Press(dialog, "EditFileCancel")))
+                {
+                    Ui.Click(form, "EditFileButton");
+                }
+                Assert.Equal(new[] { "tool.xla is already listed under $INSTDIR\\x in Main Group." }, said);
+                Assert.Equal("$INSTDIR", Ui.BufferOf(form).GetFileFolderElement(0, 0));
+                Assert.True(Ui.BufferOf(form).GetAddinInstallFlag(0, 0));
+            }
+        }
+
+        /// <summary>
         /// The chosen folder "app" has no files of its own and two subfolders, the one read last
         /// being empty.
         /// </summary>

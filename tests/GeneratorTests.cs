@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -115,6 +116,46 @@ namespace InstallerMaker.Tests
                 b.SetAppWebsite("https://acme.example");
                 Assert.Contains("completed successfully", Generate(b));
                 Assert.Contains("\"URLInfoAbout\" \"${PRODUCT_WEB_SITE}\"", File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi")));
+            }
+        }
+
+        [Fact]
+        public void WithTheDirectoryPageTheInstallKeepsTheFolderTheUserChose()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Project(form, dir);
+                b.SetKeepNSISScript(true);
+                b.SetInstallDirectoryUserCheckbox(true);
+
+                Assert.Contains("completed successfully", Generate(b));
+                string script = File.ReadAllText(Path.Combine(dir, "ToolSetup.nsi"));
+                Assert.Contains("!insertmacro MUI_PAGE_DIRECTORY", script);
+                Assert.DoesNotContain("StrCpy $INSTDIR", script);
+            }
+        }
+
+        /// <summary>
+        /// A failed ReadRegStr leaves the error flag set, and ${DoUntil} ${Errors} would then skip
+        /// the next search for an OPEN slot.
+        /// </summary>
+        [Fact]
+        public void EverySearchForAnExcelAddinSlotStartsWithTheErrorFlagCleared()
+        {
+            string dir = Ui.TempDir();
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Project(form, dir);
+                b.SetKeepNSISScript(true);
+                b.AddFileListElement(0, Ui.NewFile(Path.Combine(dir, "src"), "one.xla"), "$INSTDIR", "Always overwrite", true);
+                b.AddFileListElement(1, Ui.NewFile(Path.Combine(dir, "src"), "two.xla"), "$INSTDIR\\doc", "Always overwrite", true);
+
+                Assert.Contains("completed successfully", Generate(b));
+                string[] lines = File.ReadAllLines(Path.Combine(dir, "ToolSetup.nsi"));
+                int[] searches = Enumerable.Range(1, lines.Length - 1).Where(i => lines[i].Trim() == "${DoUntil} ${Errors}").ToArray();
+                Assert.Equal(4, searches.Length);
+                Assert.All(searches, i => Assert.Equal("ClearErrors", lines[i - 1].Trim()));
             }
         }
 
