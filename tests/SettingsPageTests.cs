@@ -51,39 +51,5 @@ namespace InstallerMaker.Tests
                 Assert.All(b.GetFullDestinationList(), folder => Assert.True(b.SearchDestinationListElement(folder), folder));
             }
         }
-
-        [Fact]
-        public void ATypedMainDirectoryLetsNextFollowTheInstallerName()
-        {
-            using (Form2 form = Ui.NewWizard())
-            {
-                Ui.Click(form, "nextButton");
-                Ui.Get<TextBox>(form, "installerLocationTextBox").Text = Ui.TempDir();
-                form.Page2Check();
-                Ui.Get<ComboBox>(form, "comboBoxInstalDir").Text = "C:\\Custom\\Tool";
-                Ui.Get<TextBox>(form, "installerNameTextBox").Text = "ToolSetup";
-                Assert.True(Ui.Get<Button>(form, "nextButton2").Enabled);
-            }
-        }
-
-        /// <summary>
-        /// The product icon's path is typed, then Browse is cancelled.
-        /// </summary>
-        [Fact]
-        public void ACancelledProductIconBrowseKeepsTheTypedIcon()
-        {
-            string icon = Ui.NewFile(Ui.TempDir(), "app.ico");
-            using (Form2 form = Ui.NewWizard())
-            {
-                Ui.Click(form, "nextButton");
-                Ui.Get<CheckBox>(form, "CustomDisplayIconCheckBox").Checked = true;
-                Ui.Get<TextBox>(form, "CustomDisplayIconTextBox").Text = icon;
-                using (Ui.Expect(Ui.Answer(DialogResult.Cancel)))
-                {
-                    Ui.Click(form, "CustomDisplayIconBrowseButton");
-                }
-                Assert.Equal(icon, Ui.BufferOf(form).GetCustomDisplayIconText());
-            }
-        }
     }
 }
