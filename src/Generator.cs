@@ -103,10 +103,8 @@ namespace InstallerMaker
                         sw.WriteLine("!insertmacro MUI_PAGE_STARTMENU Application $ICONS_GROUP");
                     }
                     if (b.GetInstallDirectoryUserCheckbox()) { sw.WriteLine("!insertmacro MUI_PAGE_DIRECTORY"); }
-                    bool AddIncludeLicense;
-                    bool AddIncludeULicense;
-                    AddIncludeLicense = false;
-                    AddIncludeULicense = false;
+                    bool publisherFolderCreated = false;
+                    bool startMenuFolderNeeded = false;
                     List<KeyValuePair<int, int>> addInGroupIndexAndFileIndexToInstall = new List<KeyValuePair<int, int>>();
                     if (b.GetLicense() && !string.IsNullOrWhiteSpace(b.GetLicenseText()))
                     {
@@ -368,25 +366,18 @@ namespace InstallerMaker
                     }
                     if (b.GetCustomDisplayIcon())
                     {
-                        {
-                            sw.WriteLine(" SetOutPath \"$INSTDIR\"");
-                            sw.WriteLine("  File " + "\"" + b.GetCustomDisplayIconText() + "\"");
-                        }
+                        sw.WriteLine(" SetOutPath \"$INSTDIR\"");
+                        sw.WriteLine("  File " + "\"" + b.GetCustomDisplayIconText() + "\"");
                     }
                     // The licence file is copied next to the program. The uninstall section
                     // deletes it by file name.
                     if (b.GetLicense()) { sw.WriteLine(" SetOutPath \"$INSTDIR\""); sw.WriteLine("  File " + "\"" + b.GetLicenseText() + "\""); }
-                    // From here on, AddIncludeULicense means a Start Menu folder must be created.
-                    // AddIncludeLicense means the Publisher\Product folder has already been
-                    // created in the shortcut loop. Both are reset so the licence steps above have
-                    // no effect on them.
-                    AddIncludeLicense = false; AddIncludeULicense = false;
                     // Add the menu folder only if needed.
                     if (b.GetInternetStartMenuCheckBox() || b.GetUninstallStartMenuCheckBox())
                     {
-                        AddIncludeULicense = true;
+                        startMenuFolderNeeded = true;
                     }
-                    if (!AddIncludeULicense)
+                    if (!startMenuFolderNeeded)
                     {
                         // This pre-scan sets the flag for the same destinations that later set it
                         // inside the shortcut loop. That way the MUI_STARTMENU_WRITE_BEGIN emitted
@@ -395,31 +386,31 @@ namespace InstallerMaker
                         {
                             if (b.GetShortcutDestination(i).Contains("Folder inside Start Menu") && b.GetStartMenuFolderStyle() == 0)
                             {
-                                AddIncludeULicense = true; break;
+                                startMenuFolderNeeded = true; break;
                             }
                             else if (b.GetShortcutDestination(i).Contains("Folder inside Start Menu"))
                             {
-                                AddIncludeULicense = true; break;
+                                startMenuFolderNeeded = true; break;
                             }
                             else if (b.GetShortcutDestination(i).Contains("Publisher\\Product Name Folder in Start Menu"))
                             {
-                                AddIncludeULicense = true; break;
+                                startMenuFolderNeeded = true; break;
                             }
                         }
                     }
                     // Folder style 0 uses the MUI Start Menu page and $ICONS_GROUP, style 2 uses
                     // Publisher\Product, and any other style (1) falls through to a folder named
                     // after the product.
-                    if (b.GetStartMenuFolderStyle() == 0 & AddIncludeULicense)
+                    if (b.GetStartMenuFolderStyle() == 0 & startMenuFolderNeeded)
                     {
                         sw.WriteLine("  !insertmacro MUI_STARTMENU_WRITE_BEGIN Application");
                         sw.WriteLine("CreateDirectory " + "\"$SMPROGRAMS\\$ICONS_GROUP\"");
                     }
-                    else if (b.GetStartMenuFolderStyle() == 2 & AddIncludeULicense)
+                    else if (b.GetStartMenuFolderStyle() == 2 & startMenuFolderNeeded)
                     {
                         sw.WriteLine("  CreateDirectory \"$SMPROGRAMS\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}\"");
                     }
-                    else if (AddIncludeULicense)
+                    else if (startMenuFolderNeeded)
                     {
                         sw.WriteLine("  CreateDirectory \"$SMPROGRAMS\\${PRODUCT_NAME}\"");
                     }
@@ -435,23 +426,23 @@ namespace InstallerMaker
                             // "app.exe" becomes "app.exe.lnk". The uninstall loop rebuilds the
                             // same name.
                             sw.WriteLine("  CreateShortCut \"$SMPROGRAMS\\$ICONS_GROUP\\" + Path.GetFileName(b.GetShortcutFile(i)) + ".lnk\" \"" + b.GetShortcutFile(i) + "\"");
-                            AddIncludeULicense = true;
+                            startMenuFolderNeeded = true;
                         }
                         else if (b.GetShortcutDestination(i).Contains("Folder inside Start Menu"))
                         {
                             sw.WriteLine("  CreateShortCut \"$SMPROGRAMS\\" + (b.GetStartMenuFolderStyle() == 2 ? "${PRODUCT_PUBLISHER}\\" : "") + "${PRODUCT_NAME}\\" + Path.GetFileName(b.GetShortcutFile(i)) + ".lnk\" \"" + b.GetShortcutFile(i) + "\"");
-                            AddIncludeULicense = true;
+                            startMenuFolderNeeded = true;
                         }
                         else if (b.GetShortcutDestination(i).Contains("Publisher\\Product Name Folder in Start Menu"))
                         {
                             // The Publisher\Product folder is created once, before the first
                             // shortcut that needs it. Later shortcuts of that kind skip the
                             // CreateDirectory.
-                            if (!AddIncludeLicense)
+                            if (!publisherFolderCreated)
                             {
                                 // create folder, if not already done
                                 sw.WriteLine("CreateDirectory " + "\"$SMPROGRAMS\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}\"");
-                                AddIncludeLicense = true;
+                                publisherFolderCreated = true;
                             }
                             sw.WriteLine("  CreateShortCut \"$SMPROGRAMS\\${PRODUCT_PUBLISHER}\\${PRODUCT_NAME}\\" + Path.GetFileName(b.GetShortcutFile(i)) + ".lnk\" \"" + b.GetShortcutFile(i) + "\"");
                         }
@@ -471,7 +462,7 @@ namespace InstallerMaker
                     // This matches the BEGIN at the earlier block. The flag can only become true
                     // inside the loop for destinations the pre-scan already counted, so the
                     // condition is the same at both points.
-                    if (b.GetStartMenuFolderStyle() == 0 & AddIncludeULicense)
+                    if (b.GetStartMenuFolderStyle() == 0 & startMenuFolderNeeded)
                     {
                         sw.WriteLine("  !insertmacro MUI_STARTMENU_WRITE_END");
                     }
@@ -600,18 +591,18 @@ namespace InstallerMaker
                                 // name, with empty data.
                                 sw.WriteLine("  WriteRegStr \"HKCU\" \"Software\\Microsoft\\Office\\$2\\Excel\\Add-in Manager\" \"$\\\"" + b.GetFileFolderElement(i, y) + "\\" + Path.GetFileName(b.GetFileListElement(i, y)) + "$\\\"\" \"\"");
                                 //loop through remaining, add to those that require installation, starting with next
-                                bool AddInListIsNonEmpty = false;
+                                bool firstGroupScanned = false;
                                 int lowerGroupListTempLength;
                                 for (int a = i; a < groupListLength; ++a)
                                 {
                                     lowerGroupListTempLength = b.GetFileListLength(a);
-                                    int tempFileListLength2 = 0;
+                                    int firstFileIndex = 0;
                                     // Only the group holding the first add-in starts after that
                                     // file (y + 1). Every later group starts at 0. For a first
                                     // add-in at (1,2), the scan covers (1,3), (1,4) and so on,
                                     // then (2,0) onwards.
-                                    if (!AddInListIsNonEmpty) { tempFileListLength2 = y + 1; }
-                                    for (int z = tempFileListLength2; z < lowerGroupListTempLength; ++z)
+                                    if (!firstGroupScanned) { firstFileIndex = y + 1; }
+                                    for (int z = firstFileIndex; z < lowerGroupListTempLength; ++z)
                                     {
                                         if (b.GetAddinInstallFlag(a, z))
                                         {
@@ -632,7 +623,7 @@ namespace InstallerMaker
                                             sw.WriteLine("  ");
                                         }
                                     }
-                                    AddInListIsNonEmpty = true;
+                                    firstGroupScanned = true;
                                 }
                                 AddInFound = true;
                                 break;
@@ -761,18 +752,18 @@ namespace InstallerMaker
                     sw.WriteLine("  Delete \"$DESKTOP\\" + b.GetAppName() + ".lnk\"");
                     sw.WriteLine("  Delete \"$SMPROGRAMS\\" + b.GetAppName() + "\\" + b.GetAppName() + ".lnk\"");
                     sw.WriteLine("  Delete \"$INSTDIR\\*.* \"");
-                    if (b.GetStartMenuFolderStyle() == 0 & AddIncludeULicense)
+                    if (b.GetStartMenuFolderStyle() == 0 & startMenuFolderNeeded)
                     {
                         sw.WriteLine("  RMDir \"$SMPROGRAMS\\$ICONS_GROUP\"");
                     }
-                    else if (b.GetStartMenuFolderStyle() == 1 & AddIncludeULicense)
+                    else if (b.GetStartMenuFolderStyle() == 1 & startMenuFolderNeeded)
                     {
                         sw.WriteLine("  RMDir \"$SMPROGRAMS\\" + b.GetAppName() + "\"");
                     }
                     // This test uses | rather than &, so the publisher folders are removed for
                     // style 2 or whenever the shortcut loop created the Publisher\Product folder.
                     // RMDir without /r only removes empty folders.
-                    if (b.GetStartMenuFolderStyle() == 2 | AddIncludeLicense)
+                    if (b.GetStartMenuFolderStyle() == 2 | publisherFolderCreated)
                     {
                         sw.WriteLine("  RMDir \"$SMPROGRAMS\\" + b.GetAppPublisher() + "\\" + b.GetAppName() + "\"");
                         sw.WriteLine("  RMDir \"$SMPROGRAMS\\" + b.GetAppPublisher() + "\"");
@@ -785,12 +776,12 @@ namespace InstallerMaker
                     // past index 0. "C:\Program Files\App" emits RMDir for that path and for
                     // "C:\Program Files". The drive root is never passed, and non-empty parents
                     // survive because RMDir without /r does not force removal.
-                    string tempString3 = b.GetMainDirectoryText(); int tempRMLocation = tempString3.LastIndexOf("\\");
+                    string mainDirectoryLevel = b.GetMainDirectoryText(); int tempRMLocation = mainDirectoryLevel.LastIndexOf("\\");
                     while (tempRMLocation > 0)
                     {
-                        sw.WriteLine("  RMDir \"" + tempString3 + "\"");
-                        tempString3 = tempString3.Substring(0, tempRMLocation);
-                        tempRMLocation = tempString3.LastIndexOf("\\");
+                        sw.WriteLine("  RMDir \"" + mainDirectoryLevel + "\"");
+                        mainDirectoryLevel = mainDirectoryLevel.Substring(0, tempRMLocation);
+                        tempRMLocation = mainDirectoryLevel.LastIndexOf("\\");
                     }
 
                     // The uninstaller repeats the Excel version check because $2 is not kept
@@ -860,11 +851,9 @@ namespace InstallerMaker
                 p.StartInfo = psi;
                 p.Start();
                 p.WaitForExit();
-                int retCode;
-                retCode = p.ExitCode;
                 // makensis returns 0 only when compilation succeeded. Only then is the script
                 // deleted, if the user did not ask to keep it.
-                if (retCode == 0)
+                if (p.ExitCode == 0)
                 {
                     if (!b.GetKeepNSISScript())
                     {
