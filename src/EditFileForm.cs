@@ -211,11 +211,11 @@ namespace InstallerMaker
         /// </summary>
         private void OldDestinationDeletion()
         {
-            string s = oldDestination;
-            string s2 = oldDestination + "\\";
+            string keepDestination = oldDestination;
+            string keepDestinationSlashed = oldDestination + "\\";
 
-            bool forLoop = false;
-            bool flag = false;
+            bool checkParent = false;
+            bool destinationInUse = false;
 
             do
             {
@@ -226,54 +226,54 @@ namespace InstallerMaker
                     {
                         // The current level counts as used when a file's folder equals it or
                         // contains it followed by a backslash.
-                        if (s == buffer.GetFileFolderElement(b, a) || buffer.GetFileFolderElement(b, a).Contains(s2))
+                        if (keepDestination == buffer.GetFileFolderElement(b, a) || buffer.GetFileFolderElement(b, a).Contains(keepDestinationSlashed))
                         {
-                            flag = true;
+                            destinationInUse = true;
                             break;
                         }
                     }
 
-                    if(flag)
+                    if(destinationInUse)
                     {
-                        forLoop = false;
+                        checkParent = false;
                         break;
                     }
                 }
 
                 //if not, check to see if it's a main directory, and delete it if not
-                if (!flag)
+                if (!destinationInUse)
                 {
-                    bool noMatch = false;
+                    bool protectedDestination = false;
                     for (int i = 0; NoDeleteList.Length > i; i++)
                     {
-                        if (s == NoDeleteList.ElementAt(i))
+                        if (keepDestination == NoDeleteList.ElementAt(i))
                         {
-                            noMatch = true;
-                            forLoop = false;
+                            protectedDestination = true;
+                            checkParent = false;
                             break;
                         }
                     }
 
-                    if(!noMatch)
+                    if(!protectedDestination)
                     {
-                        buffer.RemoveDestinationListElement(s);
+                        buffer.RemoveDestinationListElement(keepDestination);
 
-                        int slashIndex = s.LastIndexOf(@"\");
+                        int slashIndex = keepDestination.LastIndexOf(@"\");
                         // A path with no backslash past its first character ends the walk after
                         // its own removal.
                         if(slashIndex > 0)
                         {
-                            s = s.Substring(0, slashIndex);
-                            s2 = s + "\\";
-                            forLoop = true;
+                            keepDestination = keepDestination.Substring(0, slashIndex);
+                            keepDestinationSlashed = keepDestination + "\\";
+                            checkParent = true;
                         }
                         else
                         {
-                            forLoop = false;
+                            checkParent = false;
                         }
                     }
                 }
-            } while (forLoop);
+            } while (checkParent);
         }
 
         //OK

@@ -1476,8 +1476,8 @@ namespace InstallerMaker
             // Appending the backslash keeps "$INSTDIR\bin" from matching a sibling such as
             // "$INSTDIR\binaries".
             string keepDataSlash = keepData + @"\";
-            bool deletedMoved = false;
-            bool deletedMovedNext = false;
+            bool checkParent = false;
+            bool destinationInUse = false;
             do
             {
                 for (int l = 0; l < buffer.GetGroupListLength(); l++)
@@ -1486,30 +1486,30 @@ namespace InstallerMaker
                     {
                         if (keepData == buffer.GetFileFolderElement(l, m) || buffer.GetFileFolderElement(l, m).Contains(keepDataSlash) == true)
                         {
-                            deletedMovedNext = true;
+                            destinationInUse = true;
                             break;
                         }
                     }
-                    if (deletedMovedNext == true)
+                    if (destinationInUse == true)
                     {
-                        deletedMoved = false;
+                        checkParent = false;
                         break;
                     }
                 }
 
-                if (!deletedMovedNext)
+                if (!destinationInUse)
                 {
-                    bool continueDelete = false;
+                    bool protectedDestination = false;
                     for (int n = 0; NoDeleteList.Length > n; n++)
                     {
                         if (keepData == NoDeleteList.ElementAt(n))
                         {
-                            continueDelete = true;
-                            deletedMoved = false;
+                            protectedDestination = true;
+                            checkParent = false;
                             break;
                         }
                     }
-                    if (continueDelete == false)
+                    if (protectedDestination == false)
                     {                        
                         buffer.RemoveDestinationListElement(keepData);
                         // LastIndexOf gives the parent path, e.g. "$APPDATA\A\B" becomes
@@ -1518,15 +1518,15 @@ namespace InstallerMaker
                         if (lastSlash > 0)
                         {
                             keepData = keepData.Substring(0, lastSlash);
-                            deletedMoved = true;
+                            checkParent = true;
                         }
                         else
                         {
-                            deletedMoved = false;
+                            checkParent = false;
                         }
                     }
                 }
-            } while (deletedMoved);
+            } while (checkParent);
         }
 
         /// <summary>
@@ -2371,8 +2371,8 @@ namespace InstallerMaker
 
                 listBox1.EndUpdate();
 
-                bool deletedMoved = false;
-                bool deletedMovedNext = false;
+                bool checkParent = false;
+                bool destinationInUse = false;
                 do
                 {
                     for(int l = 0; l < buffer.GetGroupListLength(); l++)
@@ -2381,30 +2381,30 @@ namespace InstallerMaker
                         {
                             if (keepDestination == buffer.GetFileFolderElement(l, m) || buffer.GetFileFolderElement(l, m).Contains(keepDestinationSlashed) == true)
                             {
-                                deletedMovedNext = true;
+                                destinationInUse = true;
                                 break;
                             }
                         }
-                        if (deletedMovedNext == true)
+                        if (destinationInUse == true)
                         {
-                            deletedMoved = false;
+                            checkParent = false;
                             break;
                         }
                     }                    
                     
-                        if (!deletedMovedNext)
+                        if (!destinationInUse)
                         {
-                            bool continueDelete = false;
+                            bool protectedDestination = false;
                             for (int i = 0; NoDeleteList.Length > i; i++)
                             {
                                 if (keepDestination == NoDeleteList.ElementAt(i))
                                 {
-                                    continueDelete = true;
-                                    deletedMoved = false;
+                                    protectedDestination = true;
+                                    checkParent = false;
                                     break;
                                 }
                             }
-                            if (continueDelete == false)
+                            if (protectedDestination == false)
                             {
                                 buffer.RemoveDestinationListElement(keepDestination);
                                 int lastSlash = keepDestination.LastIndexOf("\\");
@@ -2412,15 +2412,15 @@ namespace InstallerMaker
                                 {
                                     keepDestination = keepDestination.Substring(0, lastSlash);
                                     keepDestinationSlashed = keepDestination + "\\";
-                                    deletedMoved = true;
+                                    checkParent = true;
                                 }
                                 else
                                 {
-                                    deletedMoved = false;
+                                    checkParent = false;
                                 }
                             }
                         }                    
-                } while (deletedMoved);
+                } while (checkParent);
 
             }
             Page1Check();
@@ -2607,8 +2607,8 @@ namespace InstallerMaker
 
                     // This pruning runs before the group is taken out of the buffer, so the
                     // group's own files are skipped when deciding whether a folder is in use.
-                    bool deletedMoved = false;
-                    bool deletedMovedNext = false;
+                    bool checkParent = false;
+                    bool destinationInUse = false;
                     do
                     {
                         for (int l = 0; l < buffer.GetGroupListLength(); l++)
@@ -2617,29 +2617,29 @@ namespace InstallerMaker
                             {
                                 if (keepDestination == buffer.GetFileFolderElement(l, m) || buffer.GetFileFolderElement(l, m).Contains(keepDestinationSlashed) == true)
                                 {
-                                    deletedMovedNext = true;
+                                    destinationInUse = true;
                                     break;
                                 }
                             }
-                            if (deletedMovedNext == true)
+                            if (destinationInUse == true)
                             {
-                                deletedMoved = false;
+                                checkParent = false;
                                 break;
                             }
                         }
-                        if (!deletedMovedNext)
+                        if (!destinationInUse)
                         {
-                            bool continueDelete = false;
+                            bool protectedDestination = false;
                             for (int n = 0; NoDeleteList.Length > n; n++)
                             {
                                 if (keepDestination == NoDeleteList.ElementAt(n))
                                 {
-                                    continueDelete = true;
-                                    deletedMoved = false;
+                                    protectedDestination = true;
+                                    checkParent = false;
                                     break;
                                 }
                             }
-                            if (continueDelete == false)
+                            if (protectedDestination == false)
                             {
                                 buffer.RemoveDestinationListElement(keepDestination);
                                 int lastSlash = keepDestination.LastIndexOf("\\");
@@ -2647,17 +2647,17 @@ namespace InstallerMaker
                                 {
                                     keepDestination = keepDestination.Substring(0, lastSlash);
                                     keepDestinationSlashed = keepDestination + "\\";
-                                    deletedMoved = true;
+                                    checkParent = true;
                                 }
                                 else
                                 {
-                                    deletedMoved = false;
+                                    checkParent = false;
                                 }
                             }
 
 
                         }
-                    } while (deletedMoved);
+                    } while (checkParent);
                     }
             }
             
@@ -2765,7 +2765,7 @@ namespace InstallerMaker
         /// radioButtonStartMenuDefaultPublisher has no handler of its own. Selecting it unchecks
         /// one of the other two radio buttons, which then stores style 2 here.
         /// </summary>
-        private void StartMenuFolderNameCheckBox_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonStartMenuCustom_CheckedChanged(object sender, EventArgs e)
         {
 
             if (radioButtonStartMenuCustom.Checked == true)
@@ -3673,7 +3673,7 @@ namespace InstallerMaker
             this.radioButtonStartMenuCustom.TabIndex = 50;
             this.radioButtonStartMenuCustom.Text = "Allow user to change Start Menu folder name";
             this.radioButtonStartMenuCustom.UseVisualStyleBackColor = true;
-            this.radioButtonStartMenuCustom.CheckedChanged += new EventHandler(this.StartMenuFolderNameCheckBox_CheckedChanged);
+            this.radioButtonStartMenuCustom.CheckedChanged += new EventHandler(this.radioButtonStartMenuCustom_CheckedChanged);
             // 
             // backButton3
             // 
