@@ -921,16 +921,14 @@ namespace InstallerMaker
         /// </summary>
         private void generateButton_Click(object sender, EventArgs e)
         {
-            String temp5 = ApplicationNameTextBox.Text.ToString();
-            String temp6 = ApplicationVersionTextBox.Text.ToString();
-            if (string.IsNullOrEmpty(temp5.Trim()))
+            if (string.IsNullOrEmpty(ApplicationNameTextBox.Text.Trim()))
             {
                 MessageBox.Show("Product Name Must be entered", "Confirm", MessageBoxButtons.OK);
                 return;
             }
             else
             {
-                if (string.IsNullOrEmpty(temp6.Trim()))
+                if (string.IsNullOrEmpty(ApplicationVersionTextBox.Text.Trim()))
                 {
                     MessageBox.Show("Product Version Must be entered", "Confirm", MessageBoxButtons.OK);
                     return;

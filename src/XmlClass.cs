@@ -38,7 +38,6 @@ namespace InstallerMaker
         public static void SaveXml(Buffer buffer,string path)
         {
             XmlDocument doc = new XmlDocument();
-            string currPath = path;
             // LoadXml queries absolute paths such as /item/groupList/group, so the root element
             // must stay "item".
             doc.LoadXml("<item><name>InstallerSave</name></item>");
@@ -260,8 +259,8 @@ namespace InstallerMaker
             xwriterSettings.Indent = true;
             // The delete comes first, so if XmlWriter.Create or Save throws, nothing is left at
             // the path. File.Delete does not throw when the file is absent.
-            File.Delete(currPath);
-            XmlWriter xmlWriter = XmlWriter.Create(currPath, xwriterSettings);
+            File.Delete(path);
+            XmlWriter xmlWriter = XmlWriter.Create(path, xwriterSettings);
             doc.Save(xmlWriter);
             xmlWriter.Close();
         }
