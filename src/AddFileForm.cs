@@ -132,8 +132,8 @@ namespace InstallerMaker
             var i = 0;
             if (File.Exists(this.textBox.Text.ToString()))
             {
-                var test1 = false;
-                var test2 = false;
+                var exactMatch = false;
+                var locationMatch = false;
                 // i is declared outside the loops so that, after a break, it still indexes the
                 // group holding the match; the messages below read that group's name through it.
                 for (; i < this.buffer.GetGroupListLength(); i++)
@@ -142,7 +142,7 @@ namespace InstallerMaker
                     {
                         if(this.buffer.GetFileListElement(i, j) == this.textBox.Text.ToString() && this.buffer.GetFileFolderElement(i, j) == this.DestinationComboBox.Text.ToString())
                         {
-                            test1 = true;
+                            exactMatch = true;
                             break;
                         }
 
@@ -154,25 +154,25 @@ namespace InstallerMaker
 
                         if (bufferFile.ToLower() == addFile.ToLower())
                         {
-                            test2 = true;
+                            locationMatch = true;
                             break;
                         }
                     }
                     // Leaving the outer loop here keeps i at the matching group. Without this
                     // break, i would run on to the group count.
-                    if(test1 | test2)
+                    if(exactMatch | locationMatch)
                     {
                         break;
                     }
                 }
 
-                if(test1)
+                if(exactMatch)
                 {
                     MessageBox.Show("This file is already listed in " + this.buffer.GetGroupListElement(i).GetGroupName() + ".", "Confirm", MessageBoxButtons.OK);
                     return;
                 }
 
-                if(test2)
+                if(locationMatch)
                 {
                     MessageBox.Show(Path.GetFileName(this.textBox.Text.ToString()) + " is already listed under " + this.DestinationComboBox.Text.ToString() + " in " + this.buffer.GetGroupListElement(i).GetGroupName() + ".", "Confirm", MessageBoxButtons.OK);
                     return;

@@ -91,7 +91,7 @@ namespace InstallerMaker
             string fileLocation = DestinationComboBox.Text + folder;
 
             //see if destination already has a file that references it
-            bool alreadyInDirectoryAlready = buffer.SearchDestinationListElement(fileLocation);
+            bool alreadyInDestinationList = buffer.SearchDestinationListElement(fileLocation);
             // The search above runs before this level adds anything, so it reflects the
             // destination list as it was.
             bool duplicateFile = false;
@@ -175,11 +175,11 @@ namespace InstallerMaker
             }
 
             //if destination folder is not already in DestinationListBox
-            if (alreadyInDirectoryAlready == false && lowerDirHasFiles == true)
+            if (alreadyInDestinationList == false && lowerDirHasFiles == true)
             {
                 buffer.AddDestinationListElement(fileLocation);
             }
-            else if (alreadyInDirectoryAlready == false && noFilesInThisFolder == false)
+            else if (alreadyInDestinationList == false && noFilesInThisFolder == false)
             {
                 //file location added regardles since it has files in it
                 buffer.AddDestinationListElement(fileLocation);

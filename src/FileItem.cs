@@ -18,12 +18,12 @@ namespace InstallerMaker
         /// <summary>
         /// The flag defaults to false, so entries are not registered as add-ins unless asked.
         /// </summary>
-        public FileItem(string newfile, string newFileFolder, string newIfFileExists, bool flag = false)
+        public FileItem(string newfile, string newFileFolder, string newIfFileExists, bool newAddinInstallFlag = false)
         {
             file = newfile;
             fileFolder = newFileFolder;
             ifFileExists = newIfFileExists;
-            addinInstallFlag = flag;
+            addinInstallFlag = newAddinInstallFlag;
 
         }
 

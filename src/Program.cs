@@ -12,15 +12,15 @@ namespace InstallerMaker
         /// </summary>
         public static bool checkInstalled(string c_name)
         {
-            object displayName;
+            object nsisFolder;
 
             // The using block disposes the key on every path, including the early return true.
             using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\NSIS"))
             {
                 if (key != null)
                 {
-                    displayName = key.GetValue(null);
-                    if (displayName != null)
+                    nsisFolder = key.GetValue(null);
+                    if (nsisFolder != null)
                     {
                         return true;
                     }
