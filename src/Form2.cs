@@ -1516,6 +1516,7 @@ namespace InstallerMaker
                         if (lastSlash > 0)
                         {
                             keepData = keepData.Substring(0, lastSlash);
+                            keepDataSlash = keepData + @"\";
                             checkParent = true;
                         }
                         else

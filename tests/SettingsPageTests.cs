@@ -42,6 +42,26 @@ namespace InstallerMaker.Tests
             }
         }
 
+        /// <summary>
+        /// A file sits in $INSTDIR\bin\y; the main directory moves from $INSTDIR\bin\x elsewhere.
+        /// </summary>
+        [Fact]
+        public void ChangingTheMainDirectoryKeepsAParentFolderThatAnotherSubfolderUses()
+        {
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Ui.BufferOf(form);
+                b.AddDestinationListElement("$INSTDIR\\bin");
+                b.AddFileListElement(0, "a.exe", "$INSTDIR\\bin\\y", "Always overwrite");
+                ComboBox directories = Ui.Get<ComboBox>(form, "comboBoxInstalDir");
+                directories.Text = "$INSTDIR\\bin\\x";
+                directories.Text = "$PROGRAMFILES\\${PRODUCT_NAME}";
+
+                Assert.DoesNotContain("$INSTDIR\\bin\\x", b.GetFullDestinationList());
+                Assert.Contains("$INSTDIR\\bin", b.GetFullDestinationList());
+            }
+        }
+
         [Fact]
         public void EveryStandardMainDirectoryIsFoundOnANewProject()
         {
