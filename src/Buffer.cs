@@ -790,6 +790,9 @@ namespace InstallerMaker
             Form.SetLicense(license); 
             Form.SetLicenseText(licenseText); 
             Form.SetLicenseStyle(licenseStyle); 
+            // The main directory goes before the icon ticks: a changed tick runs Page2Check, which
+            // puts the shown main directory back into the box and would store it instead.
+            Form.SetMainDirectoryText(MainDirectoryText);
             Form.SetCustomDisplayIcon(customDisplayIcon); 
             Form.SetCustomDisplayIconText(customDisplayIconText); 
             Form.SetCustomInstall(customInstall); 
@@ -798,7 +801,6 @@ namespace InstallerMaker
             Form.SetCustomUninstallText(customUninstallText);
             Form.SetInstallerName(installerName);
             Form.SetInstallerLocation(installerLocation); 
-            Form.SetMainDirectoryText(MainDirectoryText);
             Form.SetKeepNSISScript(KeepNSISScript);
             Form.SetStartMenuFolderStyle(StartMenuFolderStyle); 
             Form.SetInternetStartMenuCheckBox(InternetStartMenuCheckBox); 

@@ -99,6 +99,40 @@ namespace InstallerMaker.Tests
             }
         }
 
+        /// <summary>
+        /// Ticking an icon runs Page2Check, which puts the shown main directory back into the box;
+        /// a load that changes a tick must still end with the saved main directory.
+        /// </summary>
+        [Fact]
+        public void LoadOverAProjectWithAnotherIconTickKeepsTheSavedMainDirectory()
+        {
+            string project = Path.Combine(Ui.TempDir(), "app.dimprj");
+            string[] saved;
+            using (Form2 form = Ui.NewWizard())
+            {
+                Buffer b = Ui.BufferOf(form);
+                b.AddDestinationListElement("$PROGRAMFILES\\DemoTyped");
+                b.SetMainDirectoryText("$PROGRAMFILES\\DemoTyped");
+                saved = b.GetFullDestinationList().ToArray();
+                XmlClass.SaveXml(b, project);
+            }
+
+            using (Form2 form = Ui.NewWizard())
+            {
+                Ui.Get<CheckBox>(form, "customInstallIconCheckBox").Checked = true;
+                Ui.Get<ComboBox>(form, "comboBoxInstalDir").Text = "$PROGRAMFILES\\${PRODUCT_NAME}";
+                DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { project }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                using (Ui.Expect(Ui.Answer(DialogResult.Yes)))
+                {
+                    typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { drop });
+                }
+                Buffer b = Ui.BufferOf(form);
+                Assert.Equal("$PROGRAMFILES\\DemoTyped", b.GetMainDirectoryText());
+                Assert.Equal("$PROGRAMFILES\\DemoTyped", Ui.Get<ComboBox>(form, "comboBoxInstalDir").Text);
+                Assert.Equal(saved, b.GetFullDestinationList());
+            }
+        }
+
         [Fact]
         public void LoadSetsExactlyTheSavedLanguages()
         {
