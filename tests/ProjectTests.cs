@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -87,11 +86,7 @@ namespace InstallerMaker.Tests
 
             using (Form2 form = Ui.NewWizard())
             {
-                DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { project }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-                using (Ui.Expect(Ui.Answer(DialogResult.Yes)))
-                {
-                    typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { drop });
-                }
+                Ui.DropProject(form, project);
                 ListView files = Ui.Get<ListView>(form, "listBox1");
                 Assert.Equal(Path.Combine(dir, "f0.txt"), files.Items[0].Text);
                 Assert.Equal(5, files.Items.Count);
@@ -121,11 +116,7 @@ namespace InstallerMaker.Tests
             {
                 Ui.Get<CheckBox>(form, "customInstallIconCheckBox").Checked = true;
                 Ui.Get<ComboBox>(form, "comboBoxInstalDir").Text = "$PROGRAMFILES\\${PRODUCT_NAME}";
-                DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { project }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-                using (Ui.Expect(Ui.Answer(DialogResult.Yes)))
-                {
-                    typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { drop });
-                }
+                Ui.DropProject(form, project);
                 Buffer b = Ui.BufferOf(form);
                 Assert.Equal("$PROGRAMFILES\\DemoTyped", b.GetMainDirectoryText());
                 Assert.Equal("$PROGRAMFILES\\DemoTyped", Ui.Get<ComboBox>(form, "comboBoxInstalDir").Text);

@@ -51,6 +51,19 @@ namespace InstallerMaker.Tests
             return form;
         }
 
+        /// <summary>
+        /// Drops a project file on the window, which loads it, and answers Yes to the question
+        /// whether to overwrite.
+        /// </summary>
+        public static void DropProject(Form2 form, string project)
+        {
+            DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { project }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            using (Expect(Answer(DialogResult.Yes)))
+            {
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { drop });
+            }
+        }
+
         public static Buffer BufferOf(Form2 form)
         {
             return Get<Buffer>(form, "buffer");
